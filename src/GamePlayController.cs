@@ -46,8 +46,8 @@ public class GamePlayController : MonoBehaviour {
             // Update keeps running at zero time scale, which is why the GameOver flag is needed.
             Time.timeScale = 0;//We want to pause the game
 
-            // PlayerPrefs.GetInt returns 0 when the key has never been saved.
-            TotalCarsKilled.text = "" + PlayerPrefs.GetInt("CarsKilled");
+            TotalCarsKilled.text = "" + PlayerPrefs.GetInt("currKilled");
+            BestKills.text = "" + PlayerPrefs.GetInt("bestKills");
 
             //Check all the reasons of game over
             if(ourStatus == gameStatus.CollideWithAI)
