@@ -35,7 +35,7 @@ public static class Host
                 break;
             case "key" when Enum.TryParse(w[1], out KeyCode key): PlayerLoop.Press(key); break;
             case "tap": PlayerLoop.Press(KeyCode.Mouse0); break;
-            case "trigger" when o && GameObject.Find(w[2]): o.SendMessage("OnTriggerEnter", GameObject.Find(w[2]).GetComponent<Collider>()); break;
+            case "trigger" when o && GameObject.Find(w[2]) is GameObject other: o.SendMessage("OnTriggerEnter", other.GetComponent<Collider>()); break;
             case "move" when o: o.transform.position = new Vector3(Number(w[2]), Number(w[3]), Number(w[4])); break;
             case "pref": PlayerPrefs.SetInt(w[1], int.Parse(w[2])); break;
             case "wait": for (int i = 1; i < Math.Round(Number(w[1]) * 30); i++) PlayerLoop.Frame(); break;
@@ -67,12 +67,14 @@ public static class Host
         Console.WriteLine("prefs: " + string.Join(" ", PlayerLoop.prefs.Select(p => p.Key + "=" + p.Value)));
     }
 
-    static T Add<T>(string name, bool active = true) where T : Component, new()
+    static GameObject New(string name, bool active = true)
     {
         var o = new GameObject(name);
         o.SetActive(active);
-        return o.AddComponent<T>();
+        return o;
     }
+
+    static T Add<T>(string name, bool active = true) where T : Component, new() => New(name, active).AddComponent<T>();
 
     static void MainMenu()
     {
@@ -83,8 +85,7 @@ public static class Host
         var soundToggle = Add<Toggle>("SoundToggle");
         var sensitivity = Add<Slider>("Sensitivity");
         var bestKill = Add<Text>("BestKill");
-        var dialog = new GameObject("SettingsDialog");
-        dialog.SetActive(false);
+        var dialog = New("SettingsDialog", false);
         var loading = Add<LoadingScreen>("LoadingPanel", false);
         loading.missionLoadingProgressBar = loading.gameObject.AddComponent<Slider>();
         loading.PlayButton = loading.gameObject.AddComponent<Button>();
@@ -108,8 +109,8 @@ public static class Host
         var music = Add<AudioSource>("Music");
         var speed = Add<Text>("Speed");
         var kills = Add<Text>("Kills");
-        var hud = new GameObject("Hud");
-        var controls = new GameObject("Controls");
+        var hud = New("Hud");
+        var controls = New("Controls");
         var pauseMenu = Add<btn>("PauseMenu", false).gameObject;
         var gameOverMenu = Add<btn>("GameOverMenu", false).gameObject;
         Add<btn>("PauseButton");
@@ -153,8 +154,7 @@ public static class Host
         var credits = Add<UIButton>("CreditsButton");
         var back = Add<UIButton>("BackButton");
         var sound = Add<UIImageButton>("SoundButton");
-        var creditsPanel = new GameObject("Credits");
-        creditsPanel.SetActive(false);
+        var creditsPanel = New("Credits", false);
         Add<LevelLoader>("Loading").gameObject.AddComponent<LoadLevelOnClick>();
         var menu = Add<mainScreen>("TitleMenu");
         menu.btnStartGame = start;
