@@ -7,6 +7,7 @@ using GoogleMobileAds;
 public class AdCaller : MonoBehaviour {
 
     private InterstitialAd interstitial;
+    private BannerView bannerView;
 
     void Start()
     {
@@ -17,7 +18,7 @@ public class AdCaller : MonoBehaviour {
         HZVideoAd.fetch("default");
 
         // Create a smart banner at the top of the screen.
-        BannerView bannerView = new BannerView("YOUR_ADMOB_BANNER_AD_UNIT_ID", AdSize.SmartBanner, AdPosition.Top);
+        bannerView = new BannerView("YOUR_ADMOB_BANNER_AD_UNIT_ID", AdSize.SmartBanner, AdPosition.Top);
 
         // Create an empty ad request.
         AdRequest request = new AdRequest.Builder().Build();
@@ -52,6 +53,7 @@ public class AdCaller : MonoBehaviour {
             if (interstitial.IsLoaded())
             {
                 interstitial.Show();
+                ShowInt();
             }
             // The flag is cleared even when no ad was loaded, so each request gets exactly one
             // attempt.
@@ -63,10 +65,16 @@ public class AdCaller : MonoBehaviour {
             if (interstitial.IsLoaded())
             {
                 interstitial.Show();
+                ShowInt();
             }
             PlayerPrefs.SetInt("ShowAd",0);
         }
 
+    }
+
+    void OnDestroy()
+    {
+        bannerView.Destroy();
     }
 
     public void HeyzapVdo()
@@ -91,6 +99,7 @@ public class AdCaller : MonoBehaviour {
         if (interstitial.IsLoaded())
         {
             interstitial.Show();
+            ShowInt();
         }
     }
 

@@ -77,7 +77,6 @@ public class LoadingScreen : MonoBehaviour {
         if (btn_text == "play"){
             // Lets Unity finish activating and switch to the loaded scene.
             sceneLoadingOperation.allowSceneActivation = true;
-            StartCoroutine(LoadLevelAsync());
         }
     }
     

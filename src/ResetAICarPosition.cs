@@ -20,7 +20,7 @@ public class ResetAICarPosition : MonoBehaviour {
         else if (GO.gameObject.tag == "AI" && GO.gameObject.name == "EnemyAICar") {
             // Moves 150 along world Z, not the car's forward; z 20 becomes 170.
             GO.gameObject.transform.position = new Vector3(GO.gameObject.transform.position.x, GO.gameObject.transform.position.y, GO.gameObject.transform.position.z + 150);
-            this.transform.rotation = playerRotation.transform.rotation;
+            GO.gameObject.transform.rotation = playerRotation.transform.rotation;
         }
     }
 }

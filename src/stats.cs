@@ -53,7 +53,7 @@ public class stats : MonoBehaviour {
 			else
 				Application.Quit();
         }
-		current_kill.text = PlayerPrefs.GetInt("bestKills").ToString();
+		current_kill.text = PlayerPrefs.GetInt("currKilled").ToString();
         // Runs every frame; with best at 7, currKilled reaching 8 makes best 8 at once.
         chk_record();
 	}

@@ -1,5 +1,5 @@
 // Plain stand-ins for the four ad networks that src/AdCaller.cs and src/UIController.cs call (Chartboost, Unity Ads,
-// AdMob, Heyzap), not their SDKs. There is no network: each load or show logs one line.
+// AdMob, Heyzap), not their SDKs. There is no network: each load, show or destroy logs one line.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -45,6 +45,7 @@ namespace GoogleMobileAds.Api
     {
         public BannerView(string adUnitId, AdSize size, AdPosition position) { }
         public void LoadAd(AdRequest request) => Debug.Log("[ad] AdMob banner loaded");
+        public void Destroy() => Debug.Log("[ad] AdMob banner destroyed");
     }
 
     public class InterstitialAd
@@ -53,7 +54,8 @@ namespace GoogleMobileAds.Api
         public InterstitialAd(string adUnitId) { }
         public void LoadAd(AdRequest request) { loaded = true; Debug.Log("[ad] AdMob interstitial loaded"); }
         public bool IsLoaded() => loaded;
-        public void Show() => Debug.Log("[ad] AdMob interstitial shown");
+        // Single-use: once shown it must be loaded again.
+        public void Show() { loaded = false; Debug.Log("[ad] AdMob interstitial shown"); }
     }
 }
 

@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine, written for this project from what src/ and the host in example/ call; it is not
-// Unity's code. It runs the scripts' lifecycle (Awake, OnEnable, Start, Update, coroutines, SendMessage) over the
-// scenes that the host builds in code, one frame at a time.
+// Unity's code. It runs the scripts' lifecycle (Awake, OnEnable, Start, Update, OnDestroy, coroutines, SendMessage)
+// over the scenes that the host builds in code, one frame at a time.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -234,6 +234,8 @@ namespace UnityEngine
         {
             Application.loadedLevel = pending;
             pending = -1;
+            foreach (var script in objects.SelectMany(o => o.GetComponents<MonoBehaviour>()).Where(s => s.awoken).ToList())
+                Call(script, "OnDestroy", null);
             objects.Clear();
             routines.Clear();
             operations.Clear();

@@ -159,6 +159,7 @@ public class JobTests
         Assert.Equal("8", Get<Text>("Kills").text);
         Do("pref currKilled 3", "send stats assigningRecords");
         Assert.Equal(new[] { "3", "8", "3" }, new[] { "RecordCurrent", "RecordBest", "RecordKills" }.Select(n => Get<GUIText>(n).text));
+        Assert.Equal("3", Get<Text>("Kills").text);
     }
 
     [Fact]
@@ -231,15 +232,15 @@ public class JobTests
     }
 
     [Fact]
-    public void AdCallerShowsEachAdAndARequestedInterstitialOnce()
+    public void AdCallerShowsEachAdAndAReloadedInterstitialOnEachRequest()
     {
         log.GetStringBuilder().Clear();
         Do("send Ads HeyzapVdo", "send Ads HeyzapInt", "send Ads AdmobInt", "send Ads ChartboostAd", "send Ads UintyAd");
         Assert.Equal(new[] { "[ad] Heyzap video shown", "[ad] Chartboost interstitial shown at HomeScreen", "[ad] Heyzap interstitial shown",
-            "[ad] AdMob interstitial shown", "[ad] Chartboost interstitial shown at Default", "[ad] Unity ad shown" }, Lines());
+            "[ad] AdMob interstitial shown", "[ad] AdMob interstitial loaded", "[ad] Chartboost interstitial shown at Default", "[ad] Unity ad shown" }, Lines());
         log.GetStringBuilder().Clear();
         Do("pref ShowAd 1", "wait 0.1");
-        Assert.Equal(new[] { "[ad] AdMob interstitial shown" }, Lines());
+        Assert.Equal(new[] { "[ad] AdMob interstitial shown", "[ad] AdMob interstitial loaded" }, Lines());
         Assert.Equal(0, PlayerPrefs.GetInt("ShowAd"));
     }
 }
