@@ -27,11 +27,11 @@ public class AdCaller : MonoBehaviour {
         bannerView.LoadAd(request);
 
         // Starts loading the AdMob interstitial now so it can be ready when a pause first happens.
-        ShowInt();
+        RequestInterstitial();
         
     }
 
-    void ShowInt()
+    void RequestInterstitial()
     {
         // Initialize an InterstitialAd.
         interstitial = new InterstitialAd("YOUR_ADMOB_INTERSTITIAL_AD_UNIT_ID");
@@ -53,7 +53,7 @@ public class AdCaller : MonoBehaviour {
             if (interstitial.IsLoaded())
             {
                 interstitial.Show();
-                ShowInt();
+                RequestInterstitial();
             }
             // The flag is cleared even when no ad was loaded, so each request gets exactly one
             // attempt.
@@ -65,7 +65,7 @@ public class AdCaller : MonoBehaviour {
             if (interstitial.IsLoaded())
             {
                 interstitial.Show();
-                ShowInt();
+                RequestInterstitial();
             }
             PlayerPrefs.SetInt("ShowAd",0);
         }
@@ -99,7 +99,7 @@ public class AdCaller : MonoBehaviour {
         if (interstitial.IsLoaded())
         {
             interstitial.Show();
-            ShowInt();
+            RequestInterstitial();
         }
     }
 
