@@ -8,7 +8,7 @@ public class LoadLevelOnClick : MonoBehaviour {
 		if (Input.GetMouseButtonDown (0)) {
 			
 			// Calls LoadNextLevel on every script on this GameObject that defines it.
-			gameObject.SendMessage ("LoadNextLevel", (object)"GamePlay");
+			gameObject.SendMessage ("LoadNextLevel", "GamePlay");
 			
 		}
 	}
