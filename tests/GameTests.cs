@@ -8,12 +8,12 @@ using Xunit;
 // The engine stand-in is static, so no two tests run at once.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// One test a job, through the host's commands on the host's scenes; each sets the PlayerPrefs keys it relies on.
-public class JobTests
+// One test for each thing the scripts do, through the host's commands on the host's scenes; each sets the PlayerPrefs keys it relies on.
+public class GameTests
 {
     readonly StringWriter log = new StringWriter();
 
-    public JobTests()
+    public GameTests()
     {
         Console.SetOut(log);
         Host.Start();
